@@ -135,13 +135,13 @@ namespace Jalvezo.Ch.AppBase
 		{
 			// Little is true only when this sorts strictly below the argument; it throws like
 			// EqualOrGreater when the lengths differ.
-			return !ipCompare.EqualOrGreater(this);
+			return !this.EqualOrGreater(ipCompare);
 		}
 		public bool Greater(IpAddress ipCompare)
 		{
-			// Greater holds when the argument sorts below or equal to this and is not equal, so
+			// Greater holds when this sorts above or equal to the argument and is not equal, so
 			// equal addresses give false.
-			return (ipCompare.EqualOrGreater(this) && !ipCompare.Equal(this));
+			return (this.EqualOrGreater(ipCompare) && !this.Equal(ipCompare));
 		}
 
 		/// <summary>

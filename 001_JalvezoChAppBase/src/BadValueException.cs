@@ -292,27 +292,27 @@ namespace Jalvezo.Ch.AppBase
                     if (minValue == string.Empty)
                         if (maxValue == string.Empty)
                             if (base.ShortMessage == string.Empty)
-                                return Tool.Text("BadValue");
+                                return Tool.Text("BadValue", language);
                             else
                                 return base.ShortMessage;
                         else
-                            return Tool.Text("LittleOrEqual", maxValue);
+                            return Tool.Text("LittleOrEqual", language, maxValue);
                     else
                         if (maxValue == string.Empty)
-                            return Tool.Text("GreaterOrEqual", minValue);
+                            return Tool.Text("GreaterOrEqual", language, minValue);
                         else
-                            return Tool.Text("Between", minValue, maxValue);
+                            return Tool.Text("Between", language, minValue, maxValue);
                 else
                     if (minValue == string.Empty)
                         if (maxValue == string.Empty)
-                            return Tool.Text("BadValue", fieldName);
+                            return Tool.Text("BadValue", language, fieldName);
                         else
-                            return Tool.Text("LittleOrEqualFor", fieldName, maxValue);
+                            return Tool.Text("LittleOrEqualFor", language, fieldName, maxValue);
                     else
                         if (maxValue == string.Empty)
-                            return Tool.Text("GreaterOrEqualFor", fieldName, minValue);
+                            return Tool.Text("GreaterOrEqualFor", language, fieldName, minValue);
                         else
-                            return Tool.Text("BetweenFor", fieldName, minValue, maxValue);
+                            return Tool.Text("BetweenFor", language, fieldName, minValue, maxValue);
         }
     }
 }

@@ -48,9 +48,7 @@ namespace Jalvezo.Ch.AppBase
         {
             get { return _version; }
 
-            // la Version ne doit pas être néccessaire pour dynamiser un objet
-            // cela évite de créer un constructeur vide
-            private set { _version = value; }
+            set { _version = value; }
         }
 
 

@@ -18,7 +18,7 @@ namespace Jalvezo.Ch.AppBase
 			date = new DateTime(year,month,day) ;
 		}
 		public	Date(long	ticks){
-			date = new DateTime(ticks) ;
+			date = new DateTime(ticks).Date ;
 		}
 		public	Date(DateTime	dateTime){
 			if	(LibraryTool.IsNull(dateTime)){
@@ -131,7 +131,7 @@ namespace Jalvezo.Ch.AppBase
 				return date.Ticks ;
 			}
 			set{
-				date = new DateTime(value) ;
+				date = new DateTime(value).Date ;
 			}
 		}
 		public	int	Year{

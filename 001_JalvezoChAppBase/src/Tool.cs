@@ -494,6 +494,44 @@ namespace Jalvezo.Ch.AppBase
             AddText("Scan", "Scanner", "Scannen", "Scanner", "Scan", "Scan");
             AddText("HoldPhoneUpToBarcode", "Maintenez votre téléphone à l'emplacement du code barre", "Halten Sie Ihr Telefon bis zum Barcode", "Tenere il telefono al codice a barre", "Hold your phone up to the barcode", "Hold your phone up to the barcode");
             AddText("ScanningStartAuto", "La numérisation se fera automatiquement", "Das Scannen erfolgt automatisch", "La scansione avverrà automaticamente", "Scanning will happen automatically", "Scanning will happen automatically");
+            AddText("NotNumeric", "La valeur doit être numérique.", "Wert muss numerisch sein.", "Il valore deve essere numerico.", "Waarde moet numeriek zijn.", "Value must be numeric.");
+            AddText("NotNumericFor", "La valeur pour '{0}' doit être numérique.", "Wert für '{0}' muss numerisch sein.", "Il valore per '{0}' deve essere numerico.", "Waarde voor '{0}' moet numeriek zijn.", "Value for '{0}' must be numeric.");
+            AddText("InvalidDate", "La date n'est pas valide.", "Das Datum ist ungültig.", "La data non è valida.", "De datum is ongeldig.", "The date is invalid.");
+            AddText("InvalidDateFor", "La date pour '{0}' n'est pas valide.", "Das Datum für '{0}' ist ungültig.", "La data per '{0}' non è valida.", "De datum voor '{0}' is ongeldig.", "The date for '{0}' is invalid.");
+            AddText("InvalidTime", "L'heure n'est pas valide.", "Die Zeit ist ungültig.", "L'ora non è valida.", "De tijd is ongeldig.", "The time is invalid.");
+            AddText("InvalidTimeFor", "L'heure pour '{0}' n'est pas valide.", "Die Zeit für '{0}' ist ungültig.", "L'ora per '{0}' non è valida.", "De tijd voor '{0}' is ongeldig.", "The time for '{0}' is invalid.");
+            AddText("InvalidDatetime", "La date et l'heure ne sont pas valides.", "Datum und Zeit sind ungültig.", "La data e l'ora non sono valide.", "De datum en tijd zijn ongeldig.", "The date and time are invalid.");
+            AddText("InvalidDatetimeFor", "La date et l'heure pour '{0}' ne sont pas valides.", "Datum und Zeit für '{0}' sind ungültig.", "La data e l'ora per '{0}' non sono valide.", "De datum en tijd voor '{0}' zijn ongeldig.", "The date and time for '{0}' are invalid.");
+            AddText("MissingValue", "Une valeur est requise.", "Ein Wert ist erforderlich.", "Un valore è richiesto.", "Een waarde is vereist.", "A value is required.");
+            AddText("MissingValueFor", "Une valeur est requise pour '{0}'.", "Ein Wert ist für '{0}' erforderlich.", "Un valore è richiesto per '{0}'.", "Een waarde is vereist voor '{0}'.", "A value is required for '{0}'.");
+            AddText("BadValue", "Valeur invalide.", "Ungültiger Wert.", "Valore non valido.", "Ongeldige waarde.", "Bad value.");
+            AddText("CannotFindObj", "Impossible de trouver l'objet {1} avec l'ID {0}.", "Das Objekt {1} mit der ID {0} wurde nicht gefunden.", "Impossibile trovare l'oggetto {1} con l'ID {0}.", "Object {1} met ID {0} niet gevonden.", "Cannot find the object {1} with ID {0}.");
+            AddText("Monday", "Lundi", "Montag", "Lunedì", "Maandag", "Monday");
+            AddText("Tuesday", "Mardi", "Dienstag", "Martedì", "Dinsdag", "Tuesday");
+            AddText("Wednesday", "Mercredi", "Mittwoch", "Mercoledì", "Woensdag", "Wednesday");
+            AddText("Thursday", "Jeudi", "Donnerstag", "Giovedì", "Donderdag", "Thursday");
+            AddText("Friday", "Vendredi", "Freitag", "Venerdì", "Vrijdag", "Friday");
+            AddText("Saturday", "Samedi", "Samstag", "Sabato", "Zaterdag", "Saturday");
+            AddText("Sunday", "Dimanche", "Sonntag", "Domenica", "Zondag", "Sunday");
+            AddText("MondayShort", "Lun", "Mo", "Lun", "Ma", "Mon");
+            AddText("TuesdayShort", "Mar", "Di", "Mar", "Di", "Tue");
+            AddText("WednesdayShort", "Mer", "Mi", "Mer", "Wo", "Wed");
+            AddText("ThursdayShort", "Jeu", "Do", "Gio", "Do", "Thu");
+            AddText("FridayShort", "Ven", "Fr", "Ven", "Vr", "Fri");
+            AddText("SaturdayShort", "Sam", "Sa", "Sab", "Za", "Sat");
+            AddText("SundayShort", "Dim", "So", "Dom", "Zo", "Sun");
+            AddText("January", "Janvier", "Januar", "Gennaio", "Januari", "January");
+            AddText("February", "Février", "Februar", "Febbraio", "Februari", "February");
+            AddText("March", "Mars", "März", "Marzo", "Maart", "March");
+            AddText("April", "Avril", "April", "Aprile", "April", "April");
+            AddText("May", "Mai", "Mai", "Maggio", "Mei", "May");
+            AddText("June", "Juin", "Juni", "Giugno", "Juni", "June");
+            AddText("July", "Juillet", "Juli", "Luglio", "Juli", "July");
+            AddText("August", "Août", "August", "Agosto", "Augustus", "August");
+            AddText("September", "Septembre", "September", "Settembre", "September", "September");
+            AddText("October", "Octobre", "Oktober", "Ottobre", "Oktober", "October");
+            AddText("November", "Novembre", "November", "Novembre", "November", "November");
+            AddText("December", "Décembre", "Dezember", "Dicembre", "December", "December");
         }
 
         //-<summary>
@@ -750,7 +788,7 @@ namespace Jalvezo.Ch.AppBase
             string result = Regex.Replace(origin, "(à|ä|â)", "a");
             result = Regex.Replace(result, "(À|Ä|Â)", "A");
             result = Regex.Replace(result, "(è|ë|ê|é)", "e");
-            result = Regex.Replace(result, "(È|Ë|Ê)", "E");
+            result = Regex.Replace(result, "(È|Ë|Ê|É)", "E");
             result = Regex.Replace(result, "(ò|ö|ô)", "o");
             result = Regex.Replace(result, "(Ò|Ö|Ô)", "O");
             result = Regex.Replace(result, "(ù|ü|û)", "u");

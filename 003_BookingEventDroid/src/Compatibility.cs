@@ -1,7 +1,7 @@
 using Android.Content.PM;
 using Android.Graphics;
 using Jalvezo.Ch.AppBase;
-using Jalvezo.Ch.BookingEventLib.Tools;
+using Jalvezo.Ch.BookingEventLib;
 using System.Collections.Generic;
 using System.IO;
 using Specials = System.Environment;

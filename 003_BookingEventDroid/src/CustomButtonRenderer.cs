@@ -4,6 +4,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Button), typeof(BookingEvent.Droid.CustomButtonRenderer))]
+
 namespace BookingEvent.Droid
 {
     public class CustomButtonRenderer : ButtonRenderer

@@ -304,7 +304,7 @@ namespace Jalvezo.Ch.BookingEventLib {
 		/// Each error is deleted only after its send completes, so a failed send keeps the rest
 		/// stored.
 		/// </summary>
-		protected async void SendLocalErrors() {
+		protected async Task SendLocalErrors() {
 			List<LocalError> list = LocalError.GetAll();
 			foreach (LocalError error in list) {
 				string body = string.Format("Delayed from {0}\n{1}", LibraryTool.FormatDateTime(error.Timstp), error.Body);

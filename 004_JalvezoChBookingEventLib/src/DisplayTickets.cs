@@ -27,9 +27,7 @@ namespace Jalvezo.Ch.BookingEventLib
 		#region Contructors
 		public DisplayTickets(BaseContentPage parent) : base(parent)
 		{
-			// NB_HOUR_BACK is added, so with a value of 2 the window starts two hours after now
-			// rather than before; tickets within that gap count as earlier ones.
-			this.begin = DateTime.Now.AddHours(LocalCodebar.NB_HOUR_BACK);
+			this.begin = DateTime.Now.AddHours(-LocalCodebar.NB_HOUR_BACK);
 			this.end = DateTime.Now.AddDays(LocalCodebar.NB_DAY_DISPLAY);
 
 			this.BuildComponents();

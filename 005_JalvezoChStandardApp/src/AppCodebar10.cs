@@ -63,7 +63,7 @@ namespace Jalvezo.Ch.StandardApp
    			if (firstIndexInParts>0)
 				base.FillFromSerialization(svalue, 0);
 
-			string[] parts = svalue.Split(SEPARATOR);
+			string[] parts = svalue.Split(CONFIG_SEPARATOR);
 
 			// Each getter advances firstIndexInParts, so reading order must mirror
 			// PrepareForSerialization.

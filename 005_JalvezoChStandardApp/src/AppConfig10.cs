@@ -82,7 +82,7 @@ namespace Jalvezo.Ch.StandardApp
 
 			// Values are split on SEPARATOR, so a colour or image text containing that character
 			// would shift every later field.
-			string [] parts = svalue.Split(SEPARATOR);
+			string [] parts = svalue.Split(CONFIG_SEPARATOR);
 
             Background = GetItemString(parts, ref firstIndexInParts);
             BgColor = GetItemString(parts, ref firstIndexInParts);

@@ -75,7 +75,7 @@ namespace Jalvezo.Ch.StandardApp
             if (firstIndexInParts>0)
                 base.FillFromSerialization(svalue, 0);
 
-            string [] parts = svalue.Split(SEPARATOR);
+            string [] parts = svalue.Split(CONFIG_SEPARATOR);
 
             Id= GetItemInteger(parts, ref firstIndexInParts);
             Flag = GetItemInteger(parts, ref firstIndexInParts);

@@ -15,6 +15,7 @@ namespace Jalvezo.Ch.StandardApp
         /// written as the replacement text, so splitting the line keeps item boundaries.
         /// </summary>
         protected const char CONFIG_SEPARATOR = '|';
+        protected const char SEPARATOR_ARRAY = ',';
         protected const string STR_CONFIG_SEPARATOR = "|";
         protected const string STR_CONFIG_SEPARATOR_REPLACEMENT = "#@\\!";
         /// <summary>
@@ -30,6 +31,7 @@ namespace Jalvezo.Ch.StandardApp
         
         private string _signature;
         private string _serialized;
+        private bool _itemWritten;
 
         /// <summary>
         /// Signatur
@@ -62,7 +64,7 @@ namespace Jalvezo.Ch.StandardApp
         /// <summary>
         /// Folgende Data werden für die Serialisierung vorbereitet.
         /// </summary>
-        public virtual void PrepareForSerialization() { _signature = SIGNATURE; _serialized = string.Empty; }
+        public virtual void PrepareForSerialization() { _signature = SIGNATURE; _serialized = string.Empty; _itemWritten = false; }
 
         #region Serialisationstools
         /// <summary>
@@ -81,9 +83,10 @@ namespace Jalvezo.Ch.StandardApp
                 item = STR_CONFIG_NULL_VALUE;
             else if (item.IndexOf(CONFIG_SEPARATOR) >= 0)
                 item = item.Replace(STR_CONFIG_SEPARATOR, STR_CONFIG_SEPARATOR_REPLACEMENT);
-            // PrepareForSerialization resets the text to empty, so the first item gets no leading
-            // separator; call it before adding items.
-            if (_serialized != string.Empty) _serialized += STR_CONFIG_SEPARATOR;
+            // PrepareForSerialization starts a new line, so only the first item, even an empty one,
+            // gets no leading separator; call it before adding items.
+            if (_itemWritten) _serialized += STR_CONFIG_SEPARATOR;
+            _itemWritten = true;
             _serialized += item;
         }
         /// <summary>
