@@ -80,7 +80,7 @@ namespace Jalvezo.Ch.StandardApp
 			if (firstIndexInParts>0)
 				base.FillFromSerialization(svalue, 0);
 
-			// Values are split on SEPARATOR, so a colour or image text containing that character
+			// Values are split on CONFIG_SEPARATOR, so a colour or image text containing that character
 			// would shift every later field.
 			string [] parts = svalue.Split(CONFIG_SEPARATOR);
 
