@@ -172,7 +172,7 @@ namespace AndroidStandIn
             Page page = this.TopPage;
             if (line == "back")
             {
-                if (!page.SendBackButtonPressed())
+                if (page == null || !page.SendBackButtonPressed())
                 {
                     this.End();
                 }
@@ -208,7 +208,7 @@ namespace AndroidStandIn
 
         private static IEnumerable<Element> Visible(Element element)
         {
-            if (element is VisualElement visual && !visual.IsVisible)
+            if (element == null || element is VisualElement visual && !visual.IsVisible)
             {
                 yield break;
             }
