@@ -33,7 +33,7 @@ namespace AndroidStandIn
     {
         private static readonly TimeSpan MaxBusy = TimeSpan.FromSeconds(30);
 
-        private readonly Assembly apk;
+        private readonly Type drawables;
         private readonly TextWriter screen;
         private readonly Looper looper;
         private readonly List<Timer> timers = new List<Timer>();
@@ -43,7 +43,7 @@ namespace AndroidStandIn
 
         private Phone(Assembly apk, TextWriter screen)
         {
-            this.apk = apk;
+            this.drawables = apk.GetTypes().FirstOrDefault(t => t.Name == "Drawable" && t.DeclaringType?.Name == "Resource");
             this.screen = screen;
             this.looper = new Looper(this.OnUncaughtException, this.OnIdle);
         }
@@ -248,10 +248,11 @@ namespace AndroidStandIn
                         break;
                 }
             }
-            if (text.ToString() != this.Screen)
+            string shown = text.ToString();
+            if (shown != this.Screen)
             {
-                this.Screen = text.ToString();
-                this.screen.Write(this.Screen);
+                this.Screen = shown;
+                this.screen.Write(shown);
             }
         }
 
@@ -267,8 +268,7 @@ namespace AndroidStandIn
                 this.renderers.Add(button, renderer);
             }
             Android.Widget.Button control = renderer.Control;
-            Type drawables = this.apk.GetTypes().FirstOrDefault(t => t.Name == "Drawable" && t.DeclaringType?.Name == "Resource");
-            FieldInfo background = drawables?.GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == control.BackgroundResource);
+            FieldInfo background = this.drawables?.GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == control.BackgroundResource);
             return $"[{(control.AllCaps ? control.Text.ToUpperInvariant() : control.Text)}] {control.TextColor} on {(background == null ? "no background" : "@drawable/" + background.Name)}";
         }
 
