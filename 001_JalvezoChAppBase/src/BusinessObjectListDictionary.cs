@@ -125,12 +125,13 @@ namespace Jalvezo.Ch.AppBase
             get { return base[index]; }
             set 
             {
-				if(dictionary.ContainsKey(value.Id))
+				if(value.Id == base[index].Id)
 					dictionary[value.Id] = value;
 				else
 				{
-                    dictionary.Remove(base[index].Id);
+					// An Id held by another element throws before anything changes.
 					dictionary.Add(value.Id, value);
+                    dictionary.Remove(base[index].Id);
 				}
 			    base[index] = value;   
             }
@@ -177,9 +178,12 @@ namespace Jalvezo.Ch.AppBase
         /// </summary>    
         public new void InsertRange(int index, IEnumerable<BusinessXmlObject> collection) 
         {
+            // The Ids go into a copy, so a duplicate Id throws before anything changes.
+            var withInserted = new Dictionary<int, BusinessXmlObject>(dictionary);
             foreach (BusinessXmlObject bo in collection)
-                dictionary.Add(bo.Id, bo);
+                withInserted.Add(bo.Id, bo);
             base.InsertRange(index, collection);
+            dictionary = withInserted;
         }
 
         /// <summary>

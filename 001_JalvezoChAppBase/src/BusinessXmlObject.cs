@@ -52,7 +52,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 
 	public object Clone()
 	{
-		return this;
+		return MemberwiseClone();
 	}
 
 	public virtual BusinessXmlObject CloneDeep()
@@ -142,7 +142,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 
 	public static BusinessXmlObject SearchObjInListMsg(List<BusinessXmlObject> list, BusinessXmlObject obj, String lang)
 	{
-		string msg = Tool.Text("CannotFindObj", lang, obj.id, obj == null ? "null" : obj.GetType().Name);
+		string msg = Tool.Text("CannotFindObj", lang, obj?.id, obj == null ? "null" : obj.GetType().Name);
 		return SearchObjInList(list, obj, msg, false);
 	}
 

@@ -40,32 +40,32 @@ namespace Jalvezo.Ch.AppBase
 		//--------------- Static --------------------
 		public	static	Date	Null{
 			get{
-				return nullValue ;
+				return (Date)nullValue.MemberwiseClone() ;
 			}
 		}
 		public	static	Date	MinValue{
 			get{
-				return minValue ;
+				return (Date)minValue.MemberwiseClone() ;
 			}
 		}
 		public	static	Date	MaxValue{
 			get{
-				return maxValue ;
+				return (Date)maxValue.MemberwiseClone() ;
 			}
 		}
 		public	static	Date	MaxSmallValue{
 			get{
-				return maxSmallValue ;
+				return (Date)maxSmallValue.MemberwiseClone() ;
 			}
 		}
 		public	static	Date	MinDateDB{
 			get{
-				return minDateDB ;
+				return (Date)minDateDB.MemberwiseClone() ;
 			}
 		}
 		public	static	Date	MaxSmallDateDB{
 			get{
-				return maxSmallDateDB ;
+				return (Date)maxSmallDateDB.MemberwiseClone() ;
 			}
 		}
 		public	static	Date	Today{
@@ -132,6 +132,7 @@ namespace Jalvezo.Ch.AppBase
 			}
 			set{
 				date = new DateTime(value).Date ;
+				isNull = false ;
 			}
 		}
 		public	int	Year{

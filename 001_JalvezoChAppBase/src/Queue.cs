@@ -49,7 +49,7 @@ namespace Jalvezo.Ch.AppBase {
 		public static Queue CreateHead(IList collection) {
 			Queue retQueue = new Queue();
 			foreach (object obj in collection) {
-				retQueue.AddIntern(obj);
+				retQueue.Add(obj);
 			}
 			return retQueue;
 		}
@@ -62,7 +62,7 @@ namespace Jalvezo.Ch.AppBase {
 		public static Queue CreateHead(object[] array) {
 			Queue retQueue = new Queue();
 			foreach (object obj in array) {
-				retQueue.AddIntern(obj);
+				retQueue.Add(obj);
 			}
 			return retQueue;
 		}

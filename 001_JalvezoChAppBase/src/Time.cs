@@ -35,8 +35,8 @@ namespace Jalvezo.Ch.AppBase
 			// A null argument can only bind to the private object overload, since DateTime and
 			// long cannot take null.
 			nullValue = new Time(null);
-			// The midnight flag is private and set only here, so Time.Midnight is the only
-			// instance that carries it. Arithmetic results are rebuilt from components and come
+			// The midnight flag is private and set only here, so Time.Midnight, which hands out
+			// copies of this instance, is the only value that carries it. Arithmetic results are rebuilt from components and come
 			// back without the flag.
 			midnightValue = new Time(0,0,0);
 			midnightValue.isMidnight = true;
@@ -116,7 +116,7 @@ namespace Jalvezo.Ch.AppBase
 		/// </summary>
 		public static Time Null {
 			get {
-				return(Time.nullValue);
+				return((Time)Time.nullValue.MemberwiseClone());
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace Jalvezo.Ch.AppBase
 		/// </summary>
 		public static Time MinValue {
 			get {
-				return(Time.minValue);
+				return((Time)Time.minValue.MemberwiseClone());
 			}
 		}
 
@@ -134,7 +134,7 @@ namespace Jalvezo.Ch.AppBase
 		/// </summary>
 		public static Time MaxValue {
 			get {
-				return(Time.maxValue);
+				return((Time)Time.maxValue.MemberwiseClone());
 			}
 		}
 
@@ -143,7 +143,7 @@ namespace Jalvezo.Ch.AppBase
 		/// </summary>
 		static public Time Midnight {
 			get {
-				return(Time.midnightValue);
+				return((Time)Time.midnightValue.MemberwiseClone());
 			}
 		}
 
@@ -252,6 +252,8 @@ namespace Jalvezo.Ch.AppBase
 			}
 			set {
 				this.time = new DateTime(value);
+				this.isNull = false;
+				this.isMidnight = false;
 			}
 		}
 
@@ -343,10 +345,10 @@ namespace Jalvezo.Ch.AppBase
 				throw new NullReferenceException("this isNull");
 			}
 			// The result is rebuilt from its components, so passing 24:00 wraps to the next day's
-			// time. Example: 23:00 plus 2 hours gives 01:00. The stored date is 0001-01-01, so a
-			// result before 00:00 makes DateTime throw ArgumentOutOfRangeException instead of
-			// wrapping back. Adding to Midnight counts from 00:00 and drops the flag.
-			DateTime dateTime = this.time.Add(value);
+			// time. Example: 23:00 plus 2 hours gives 01:00. Counting from the day after the
+			// stored 0001-01-01 lets a result before 00:00 wrap back to the previous evening.
+			// Adding to Midnight counts from 00:00 and drops the flag.
+			DateTime dateTime = this.time.AddDays(1).Add(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -359,7 +361,7 @@ namespace Jalvezo.Ch.AppBase
 			if(this.isNull) {
 				throw new NullReferenceException("this isNull");
 			}
-			DateTime dateTime = this.time.AddHours(value);
+			DateTime dateTime = this.time.AddDays(1).AddHours(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -372,7 +374,7 @@ namespace Jalvezo.Ch.AppBase
 			if(this.isNull) {
 				throw new NullReferenceException("this isNull");
 			}
-			DateTime dateTime = this.time.AddMinutes(value);
+			DateTime dateTime = this.time.AddDays(1).AddMinutes(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -385,7 +387,7 @@ namespace Jalvezo.Ch.AppBase
 			if(this.isNull) {
 				throw new NullReferenceException("this isNull");
 			}
-			DateTime dateTime = this.time.AddSeconds(value);
+			DateTime dateTime = this.time.AddDays(1).AddSeconds(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -398,7 +400,7 @@ namespace Jalvezo.Ch.AppBase
 			if(this.isNull) {
 				throw new NullReferenceException("this isNull");
 			}
-			DateTime dateTime = this.time.AddMilliseconds(value);
+			DateTime dateTime = this.time.AddDays(1).AddMilliseconds(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -411,7 +413,7 @@ namespace Jalvezo.Ch.AppBase
 			if(this.isNull) {
 				throw new NullReferenceException("this isNull");
 			}
-			DateTime dateTime = this.time.AddTicks(value);
+			DateTime dateTime = this.time.AddDays(1).AddTicks(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -424,7 +426,7 @@ namespace Jalvezo.Ch.AppBase
 			if(this.isNull) {
 				throw new NullReferenceException("this isNull");
 			}
-			DateTime dateTime = this.time.Subtract(value);
+			DateTime dateTime = this.time.AddDays(1).Subtract(value);
 			return(new Time(dateTime.Hour, dateTime.Minute, dateTime.Second, dateTime.Millisecond));
 		}
 
@@ -475,8 +477,10 @@ namespace Jalvezo.Ch.AppBase
 		/// </summary>
 		/// <returns>A string representation of value in HH:mm:ss format.</returns>
 		public override string ToString() {
-			// There is no null check here, unlike the other overloads. Midnight prints as 00:00:00
-			// because only the flag marks it.
+			if(this.isNull) {
+				return(NULL_STRING);
+			}
+			// Midnight prints as 00:00:00 because only the flag marks it.
 			return(this.time.ToString("HH:mm:ss"));
 		}
 

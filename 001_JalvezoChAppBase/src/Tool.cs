@@ -305,7 +305,7 @@ namespace Jalvezo.Ch.AppBase
                 }
                 // The pattern is not anchored, so it only has to occur somewhere in the text. The
                 // checks below tighten the result.
-                bool matches = Regex.IsMatch(email, "([a-z0-9_\\-\\.\\x21\\x23\\x24\\x25\\x26\\x27\\x2a\\x2b\\x2d\\x2f\\x3d\\x3f\\x5e\\x5f\\x60\\x7b\\x7c\\x7d\\x7e]+)@([a-z0-9][a-z0-9\\-]*[0-9a-z][.])+[a-z]{2,6}", RegexOptions.IgnoreCase);
+                bool matches = Regex.IsMatch(email, "([a-z0-9_\\-\\.\\x21\\x23\\x24\\x25\\x26\\x27\\x2a\\x2b\\x2d\\x2f\\x3d\\x3f\\x5e\\x5f\\x60\\x7b\\x7c\\x7d\\x7e]+)@([a-z0-9]([a-z0-9\\-]*[0-9a-z])?[.])+[a-z]{2,6}", RegexOptions.IgnoreCase);
                 if (!matches || email.IndexOf(".@") >= 0 || email.IndexOf('@') != email.LastIndexOf('@'))
                 {
                     return false;
@@ -323,7 +323,7 @@ namespace Jalvezo.Ch.AppBase
                     return false;
                 }
                 string extension = email.Substring(lastDot + 1);
-                if (extension.Length < 2 || extension.Length > 4)
+                if (extension.Length < 2 || extension.Length > 6)
                 {
                     return false;
                 }

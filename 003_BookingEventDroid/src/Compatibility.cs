@@ -149,12 +149,11 @@ namespace BookingEvent.Droid
             try
             {
                 File.Delete(pathToFile);
+                return true;
             }
             catch
             {
             }
-            // Returns false whether or not the delete succeeded, so the result cannot signal
-            // success.
             return false;
         }
 

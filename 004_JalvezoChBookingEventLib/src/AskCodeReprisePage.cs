@@ -129,7 +129,12 @@ namespace Jalvezo.Ch.BookingEventLib {
 		}
 
 		private async void EntryCodeTextChanged(object sender, TextChangedEventArgs e) {
+			// The same flag as the Validate button, so only one validation runs at a time.
+			if (isCodeValidating) {
+				return;
+			}
 			try {
+				isCodeValidating = true;
 				// Only a code that passes the format check and carries a control character
 				// triggers validation here.
 				if (!string.IsNullOrEmpty(e.NewTextValue) && AppCodebar.IsValidRepriseCode(e.NewTextValue, out bool withControlChar)) {
@@ -143,6 +148,8 @@ namespace Jalvezo.Ch.BookingEventLib {
 				}
 			} catch (Exception ex) {
 				await BookingEventTool.BasePage.ParseException(ex, "EntryCodeTextChanged", true);
+			} finally {
+				isCodeValidating = false;
 			}
 		}
 

@@ -87,8 +87,8 @@ namespace Jalvezo.Ch.BookingEventLib {
 		}
 
 		/// <summary>
-		/// Returns the number of recent tickets found for the code, or -1 when the code length is
-		/// not 8 or 9, the server returns null, or none is recent.
+		/// Returns the number of recent tickets found for the code and newly stored, or -1 when the
+		/// code length is not 8 or 9, the server returns null, or none is recent.
 		/// </summary>
 		protected async Task<int> ImportForCode(string code) {
 			if (code.Length < 8 || code.Length > 9) {
@@ -116,9 +116,8 @@ namespace Jalvezo.Ch.BookingEventLib {
 					countAdded++;
 				}
 			}
-			// The count returned includes tickets already stored on the device, not just newly
-			// added ones.
-			return codes.Count;
+			// Tickets already stored on the device are not counted.
+			return countAdded;
 		}
 
 		/// <summary>
@@ -280,7 +279,7 @@ namespace Jalvezo.Ch.BookingEventLib {
 					try {
 						// After a successful send, errors saved earlier are flushed too; a failure
 						// there is ignored.
-						SendLocalErrors();
+						await SendLocalErrors();
 					} catch {
 					}
 				} catch (Exception) {

@@ -381,7 +381,7 @@ namespace Jalvezo.Ch.BookingEventLib
                         try
                         {
                             // Errors from sending are ignored so the menu still shows.
-                            this.SendLocalErrors();
+                            await this.SendLocalErrors();
                         }
                         catch
                         {

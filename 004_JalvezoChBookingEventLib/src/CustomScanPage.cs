@@ -68,9 +68,8 @@ namespace Jalvezo.Ch.BookingEventLib
                     {
                         this.scanPage.AutoFocus();
                     }
-                    // The timer keeps running after the page closes; it only calls AutoFocus while
-                    // scanning is on.
-                    return true;  // keep the timer running
+                    // The timer runs while the page is open; a closed page has lost its parent.
+                    return this.Parent != null;
                 });
             }
 
@@ -142,13 +141,15 @@ namespace Jalvezo.Ch.BookingEventLib
             base.OnAppearing();
 
             // Analysis is restarted each time the page shows, in case a previous result left it
-            // paused.
+            // paused; scanning stops while the page is hidden.
+            this.scanPage.IsScanning = true;
             this.scanPage.IsAnalyzing = true;
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            this.scanPage.IsScanning = false;
         }
     }
 }

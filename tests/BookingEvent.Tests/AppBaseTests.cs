@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using BookingEvent.Droid;
 using Jalvezo.Ch.AppBase;
 using Xunit;
@@ -73,6 +74,31 @@ namespace BookingEvent.Tests
             Assert.Equal(1, ticks.DifferenceInDays(new Date(2024, 3, 6)));
             var set = new Date { Ticks = new DateTime(2024, 3, 5, 23, 59, 0).Ticks };
             Assert.Equal(new Date(2024, 3, 5), set);
+
+            Date shared = Date.MinValue;
+            shared.Ticks = set.Ticks;
+            Assert.Equal(new Date(1, 1, 1), Date.MinValue);
+            Date none = Date.Null;
+            none.Ticks = set.Ticks;
+            Assert.False(none.IsNull);
+        }
+
+        [Fact]
+        public void TimesWrapRoundMidnight()
+        {
+            Assert.Equal(new Time(1, 0, 0), new Time(23, 0, 0).Add(TimeSpan.FromHours(2)));
+            Assert.Equal(new Time(23, 30, 0), new Time(0, 30, 0).Subtract(TimeSpan.FromHours(1)));
+            Assert.Equal(new Time(23, 0, 0), Time.Midnight.Subtract(TimeSpan.FromHours(1)));
+            Assert.Equal(new Time(23, 45, 0), new Time(0, 15, 0).Add(TimeSpan.FromMinutes(-30)));
+
+            Time shared = Time.Midnight;
+            shared.Ticks = new Time(8, 0, 0).Ticks;
+            Assert.False(shared.IsMidnight);
+            Assert.Equal(0, Time.Midnight.Hour);
+            Time none = Time.Null;
+            none.Ticks = shared.Ticks;
+            Assert.False(none.IsNull);
+            Assert.True(Time.Null.IsNull);
         }
 
         [Fact]
@@ -113,6 +139,8 @@ namespace BookingEvent.Tests
             Assert.Equal(2, head.Count);
             Assert.Equal("c", head.First.Next.Obj);
             Assert.Null(head.Last.Next);
+            Assert.Throws<NullReferenceException>(() => Queue.CreateHead(new object[] { "a", null, "b" }));
+            Assert.Throws<NullReferenceException>(() => Queue.CreateHead(new List<object> { "a", null, "b" }));
         }
 
         [Fact]
@@ -131,6 +159,17 @@ namespace BookingEvent.Tests
             Assert.Same(rows[0], BusinessXmlObject.SearchObjInList(rows, new Row { Id = 2 }));
             Assert.True(new Row { Id = 2 } == rows[0]);
             Assert.Null(BusinessXmlObject.SearchInList(rows, 5));
+
+            var copy = (Row)rows[0].Clone();
+            copy.Id = 9;
+            Assert.Equal(2, rows[0].Id);
+            Assert.NotSame(rows[0], rows[0].Clone(false));
+
+            var serializer = new DataContractSerializer(typeof(DbException));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new DbException("Table locked"));
+            stream.Position = 0;
+            Assert.Equal("Table locked", ((DbException)serializer.ReadObject(stream)).Message);
         }
 
         [Fact]

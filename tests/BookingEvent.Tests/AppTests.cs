@@ -56,10 +56,15 @@ namespace BookingEvent.Tests
         public void FreshPhoneShowsTheRefusalAndStaysUp()
         {
             Environment.SetEnvironmentVariable("LANG", null);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             this.Start();
             Assert.Equal(new[] { "ALERT Error: You are not authorized to use AppBase", "ALERT Error: You are not authorized to use AppBase" }, this.Alerts);
             Assert.Contains("WELCOME to Booking Event App", this.phone.Screen);
             Assert.False(File.Exists(Path.Combine(this.Eve, "eve_errors.xml")));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(File.Exists(Path.Combine(this.home, "Fatal.log")));
             this.phone.Touch("back");
             Assert.True(this.phone.HasEnded);
             Assert.False(this.phone.Crashed);
@@ -125,6 +130,14 @@ namespace BookingEvent.Tests
             this.phone.Touch("Valider");
             Assert.Equal("ALERT Avertissement: Le code '123' est invalide", this.Alerts.Skip(3).Single());
             Assert.IsType<AskCodeReprisePage>(this.phone.TopPage);
+
+            Page page = this.phone.TopPage;
+            this.phone.Run(() =>
+            {
+                page.Descendants().OfType<Entry>().Single().Text = "1234.5678#";
+                page.Descendants().OfType<Xamarin.Forms.Button>().First(button => button.Text.Trim() == "Valider").SendClicked();
+            });
+            Assert.Equal(new[] { Refused, Refused, "ALERT Avertissement: Le code '1234.5678' est invalide" }, this.Alerts.Skip(4));
         }
 
         [Fact]
