@@ -36,8 +36,8 @@ namespace Jalvezo.Ch.AppBase
 			// long cannot take null.
 			nullValue = new Time(null);
 			// The midnight flag is private and set only here, so Time.Midnight, which hands out
-			// copies of this instance, is the only value that carries it. Arithmetic results are rebuilt from components and come
-			// back without the flag.
+			// copies of this instance, is the only value that carries it. Arithmetic results are
+			// rebuilt from components and come back without the flag.
 			midnightValue = new Time(0,0,0);
 			midnightValue.isMidnight = true;
 		}
