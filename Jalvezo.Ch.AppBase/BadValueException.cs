@@ -73,7 +73,7 @@ namespace Jalvezo.Ch.AppBase
         /// <summary>
         /// Stays NO_STD_MSG_DEFINED unless one of the standard-message constructors sets it.
         /// </summary>
-        short stdMessageNumber = 0;
+        short stdMessageNumber = NO_STD_MSG_DEFINED;
         /// <summary>
         /// An empty string means "no bound". ShortMessageLanguage branches on emptiness, so a bound
         /// whose ToString() is empty counts as absent. Example: min 5 and max 10 are stored as "5"

@@ -314,7 +314,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(2, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.DATE_INVALID, fieldName);
 		}
 	}
 
@@ -336,7 +336,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(3, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.TIME_INVALID, fieldName);
 		}
 	}
 
@@ -358,7 +358,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(4, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.DATETIME_INVALID, fieldName);
 		}
 	}
 
@@ -380,7 +380,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(1, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.NOT_NUMERIC, fieldName);
 		}
 	}
 
@@ -402,7 +402,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(1, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.NOT_NUMERIC, fieldName);
 		}
 	}
 
@@ -424,7 +424,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(1, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.NOT_NUMERIC, fieldName);
 		}
 	}
 
@@ -446,7 +446,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(1, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.NOT_NUMERIC, fieldName);
 		}
 	}
 
@@ -468,7 +468,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(1, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.NOT_NUMERIC, fieldName);
 		}
 	}
 
@@ -490,7 +490,7 @@ public abstract class BusinessXmlObject : IBusinessObject, IComparable, IEquatab
 		}
 		catch
 		{
-			throw new BadValuePredefinedException(1, fieldName);
+			throw new BadValuePredefinedException(BadValuePredefinedException.NOT_NUMERIC, fieldName);
 		}
 	}
 	#endregion

@@ -257,9 +257,7 @@ namespace Jalvezo.Ch.AppBase
 			// Computed as date2 minus this, so the result is positive when date2 is later. Both
 			// values are at midnight, so the truncating cast yields whole days, e.g. 4th minus 1st
 			// gives 3.
-			long	t = date2.date.Subtract(date).Ticks ;
-			TimeSpan	span = new TimeSpan(t) ;
-			return	(int)span.TotalDays ;
+			return	(int)date2.date.Subtract(date).TotalDays ;
 		}
 		/// <summary>
 		/// A Null operand yields the other one. If both are Null, the result is Null.

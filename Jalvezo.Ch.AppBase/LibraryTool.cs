@@ -757,7 +757,7 @@ namespace Jalvezo.Ch.AppBase
 		//
 		public static float FloatFromString(String s, float defaultValue)
 		{
-			return (float)DoubleFromString(s, (double)defaultValue);
+			return (float)DoubleFromString(s, defaultValue);
 		}
 
 		//	<summary>
@@ -889,7 +889,7 @@ namespace Jalvezo.Ch.AppBase
 		{
 			// Strings use a real null reference as their null marker, unlike the numeric types,
 			// which use a sentinel value.
-			get { return (String)null; }
+			get { return null; }
 		}
 
 		//	<summary>

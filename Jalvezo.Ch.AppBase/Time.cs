@@ -579,7 +579,7 @@ namespace Jalvezo.Ch.AppBase
 				// Adding Int32.MaxValue + 1 in unchecked int arithmetic wraps by 2^31, which flips
 				// the sign bit. Midnight therefore hashes apart from 00:00, in line with ==
 				// keeping them unequal.
-				return(unchecked(((int)(this.time.GetHashCode() + Int32.MaxValue + 1))));
+				return(unchecked(this.time.GetHashCode() + Int32.MaxValue + 1));
 			}
 			return(this.time.GetHashCode());
 		}
