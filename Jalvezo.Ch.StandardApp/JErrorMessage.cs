@@ -34,7 +34,7 @@ namespace Jalvezo.Ch.StandardApp
         public override bool IsNull()
         {
             // Empty needs RetCode equal to RC_OK and a null message.
-            return Message == null && RetCode == 0;
+            return Message == null && RetCode == RC_OK;
         }
     }
 }
