@@ -12,7 +12,7 @@ namespace BookingEvent
 
         private BookingEventPage _basePage;
         private BookingEventJsonManager _jsonManager;
-        private ICompatibility _comptability;
+        private ICompatibility _compatibility;
 
         private string _currentLanguage = null;
 
@@ -36,9 +36,9 @@ namespace BookingEvent
 
         public BookingEventJsonManager JsonManager => _jsonManager;
 
-        public ICompatibility Comptability => _comptability;
+        public ICompatibility Compatibility => _compatibility;
 
-        public string CurrenLang
+        public string CurrentLang
         {
             get
             {
@@ -46,11 +46,11 @@ namespace BookingEvent
                 // by this instance.
                 if (_currentLanguage == null)
                 {
-                    // Any failure, including Comptability still being null before InitApp runs,
+                    // Any failure, including Compatibility still being null before InitApp runs,
                     // falls back to English.
                     try
                     {
-                        _currentLanguage = Comptability.GetCurrentLanguage().ToLower();
+                        _currentLanguage = Compatibility.GetCurrentLanguage().ToLower();
                         if (!Tool.IsAuthorizedLanguage(_currentLanguage))
                             _currentLanguage = "en";
                     }
@@ -80,9 +80,9 @@ namespace BookingEvent
 
         public void InitApp(ICompatibility compatibility)
         {
-            // Stored before the page is created and built. A CurrenLang read before InitApp caches
+            // Stored before the page is created and built. A CurrentLang read before InitApp caches
             // "en" for the rest of the run.
-            _comptability = compatibility;
+            _compatibility = compatibility;
             _jsonManager = new BookingEventJsonManager();
             AddAppTexts();
             _basePage = new BookingEventPage(false);

@@ -161,7 +161,7 @@ namespace Jalvezo.Ch.BookingEventLib {
 			// Codes starting with "#" are maintenance commands; each returns false so the page
 			// stays open.
 			if (code.Equals("#files", StringComparison.CurrentCultureIgnoreCase)) {
-				var all = BookingEventTool.Comptability.GetAllLocalFiles("*.*");
+				var all = BookingEventTool.Compatibility.GetAllLocalFiles("*.*");
 				var str = string.Empty;
 				foreach (var s in all) {
 					if (str != string.Empty) {

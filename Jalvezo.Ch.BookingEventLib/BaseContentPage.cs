@@ -25,13 +25,13 @@ namespace Jalvezo.Ch.BookingEventLib {
 		#endregion
 
 		#region properties
-		protected bool IsAndroid => BookingEventTool.Comptability.IsAndroid;
+		protected bool IsAndroid => BookingEventTool.Compatibility.IsAndroid;
 
-		protected bool IsIOS => BookingEventTool.Comptability.IsIOS;
+		protected bool IsIOS => BookingEventTool.Compatibility.IsIOS;
 
-		protected bool IsWindows => BookingEventTool.Comptability.IsWindows;
+		protected bool IsWindows => BookingEventTool.Compatibility.IsWindows;
 
-		internal string CurrenLang => BookingEventTool.CurrenLang;
+		internal string CurrentLang => BookingEventTool.CurrentLang;
 
 		public BaseContentPage ParentPage { get; set; }
 		#endregion
@@ -216,7 +216,7 @@ namespace Jalvezo.Ch.BookingEventLib {
 
 		#region misc
 		internal string Text(string resourceId) {
-			return Tool.Text(resourceId, BookingEventTool.CurrenLang);
+			return Tool.Text(resourceId, BookingEventTool.CurrentLang);
 		}
 
 		internal string Text(string resourceId, params object[] args) {

@@ -103,7 +103,7 @@ namespace Jalvezo.Ch.BookingEventLib
             // The three values are joined with pipes, for example "1.0|ABC123|0", then URL-encoded
             // as one param value.
             string param = string.Format("{0}|{1}|{2}", version, codeReprise, id);
-            string response = await this.GetResponse("getcodebar", param, page.CurrenLang);
+            string response = await this.GetResponse("getcodebar", param, page.CurrentLang);
             return this.DeserializeCodebar(response);
         }
         private List<AppCodebar10> DeserializeCodebar(string response)

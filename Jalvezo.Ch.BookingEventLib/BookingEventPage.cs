@@ -95,7 +95,7 @@ namespace Jalvezo.Ch.BookingEventLib
                 {
                     HorizontalTextAlignment = TextAlignment.Center,
                     VerticalTextAlignment = TextAlignment.End,
-                    Text = string.Format("Version {0}.{1}", BookingEventTool.Comptability.GetVersion(), BookingEventTool.VERSION_SUFFIX),
+                    Text = string.Format("Version {0}.{1}", BookingEventTool.Compatibility.GetVersion(), BookingEventTool.VERSION_SUFFIX),
                     FontSize = BookingEventTool.FontSizeConvert(FONT_SIZE_VERSION)
                 };
                 this.FooterLayout.Children.Add(theVersion);

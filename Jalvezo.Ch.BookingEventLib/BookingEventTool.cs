@@ -44,13 +44,13 @@ namespace Jalvezo.Ch.BookingEventLib
         {
             get { return _app.JsonManager; }
         }
-        public static ICompatibility Comptability
+        public static ICompatibility Compatibility
         {
-            get { return _app.Comptability; }
+            get { return _app.Compatibility; }
         }
-        public static string CurrenLang
+        public static string CurrentLang
         {
-            get { return _app.CurrenLang; }
+            get { return _app.CurrentLang; }
         }
         public static string Version
         {
@@ -62,15 +62,15 @@ namespace Jalvezo.Ch.BookingEventLib
         }
         private static string GetCrashReportFilename()
         {
-            return Path.Combine(BookingEventTool.Comptability.Path(), BookingEventTool.ERROR_FILENAME);
+            return Path.Combine(BookingEventTool.Compatibility.Path(), BookingEventTool.ERROR_FILENAME);
         }
         public static string GetCrashReport()
         {
-            return Comptability.GetCrashReport(GetCrashReportFilename());
+            return Compatibility.GetCrashReport(GetCrashReportFilename());
         }
         public static void ClearCrashReport()
         {
-            Comptability.ClearCrashReport(GetCrashReportFilename());
+            Compatibility.ClearCrashReport(GetCrashReportFilename());
         }
 
         public static double FontSizeConvert(double fontSize)

@@ -13,8 +13,8 @@ namespace Jalvezo.Ch.BookingEventLib
 		double NbDayLogin { get; }
 		BookingEventPage BasePage { get; }
 		BookingEventJsonManager JsonManager { get; }
-		ICompatibility Comptability { get; }
-		string CurrenLang { get;  }
+		ICompatibility Compatibility { get; }
+		string CurrentLang { get;  }
 		string Version { get; }
 		string ApplicationName { get; }
 		int WidthPixels { get; }

@@ -26,7 +26,7 @@ namespace Jalvezo.Ch.BookingEventLib
 		public const double NB_DAY_DISPLAY = 1;
         public const int MAX_MONTH_PAST = 6;
 
-		public LocalCodebar() : base(VERSION, BookingEventTool.Comptability)
+		public LocalCodebar() : base(VERSION, BookingEventTool.Compatibility)
 		{ }
 		public LocalCodebar(ICompatibility aCompatibility) : base(VERSION, aCompatibility)
 		{ }

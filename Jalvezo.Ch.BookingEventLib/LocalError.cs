@@ -15,7 +15,7 @@ namespace Jalvezo.Ch.BookingEventLib
 		private const int MAX_LENGTH_BODY = 2000;
 		private string _body;
 
-		public LocalError() : base(VERSION, BookingEventTool.Comptability)
+		public LocalError() : base(VERSION, BookingEventTool.Compatibility)
 		{ }
 		public LocalError(ICompatibility aCompatibility) : base(VERSION, aCompatibility)
 		{ }

@@ -12,7 +12,7 @@ namespace Jalvezo.Ch.BookingEventLib
 		private const string VERSION = "1.0";
 		private const string TABLE_NAME = "eve_settings.xml";
 
-		public LocalSettings() : base(VERSION, BookingEventTool.Comptability)
+		public LocalSettings() : base(VERSION, BookingEventTool.Compatibility)
 		{ }
 		public LocalSettings(ICompatibility aCompatibility) : base(VERSION, aCompatibility)
 		{ }
