@@ -102,7 +102,7 @@ namespace Jalvezo.Ch.BookingEventLib {
 			for (int i = codes.Count - 1; i >= 0; i--) {
 				// Tickets older than six months are dropped, e.g. one dated 1 January is kept
 				// until 1 July.
-				if (codes[i].DateAndTime.AddMonths(6) < DateTime.Now) {
+				if (codes[i].DateAndTime.AddMonths(LocalCodebar.MAX_MONTH_PAST) < DateTime.Now) {
 					codes.RemoveAt(i);
 				}
 			}

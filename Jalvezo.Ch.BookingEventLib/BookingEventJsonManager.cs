@@ -24,16 +24,16 @@ namespace Jalvezo.Ch.BookingEventLib
         {
             // The task is started before the try so its own Exception (the AggregateException) can
             // be passed to ParseException alongside the caught one.
-            var theTaks = SendErrorIntern(page, subject, body);
+            var theTask = SendErrorIntern(page, subject, body);
             try
             {
-                await theTaks;
+                await theTask;
             }
             catch (Exception ex)
             {
                 // Failures while reporting an error are shown through the base page with the last
                 // flag false, so sending an error never raises another error report.
-                await BookingEventTool.BasePage.ParseException(ex, theTaks.Exception, "Send Error", false);
+                await BookingEventTool.BasePage.ParseException(ex, theTask.Exception, "Send Error", false);
             }
         }
         private async Task SendErrorIntern(BaseContentPage page, string subject, string body)
@@ -47,10 +47,10 @@ namespace Jalvezo.Ch.BookingEventLib
 
         internal async Task<bool> CheckConnection(BookingEventPage page, bool displayErrorMsg)
         {
-            var theTaks = CheckConnectionIntern(page);
+            var theTask = CheckConnectionIntern(page);
             try
             {
-                await theTaks;
+                await theTask;
                 return true;
             }
             catch (Exception ex)
@@ -60,7 +60,7 @@ namespace Jalvezo.Ch.BookingEventLib
                 page.HasInternet = false;
                 if (displayErrorMsg)
                 {
-                    await page.ParseException(ex, theTaks.Exception, "Check Connection", true);
+                    await page.ParseException(ex, theTask.Exception, "Check Connection", true);
                 }
                 return false;
             }
@@ -71,7 +71,7 @@ namespace Jalvezo.Ch.BookingEventLib
             Dummy retour = JsonConvert.DeserializeObject<Dummy>(response);
             // The server must echo the fixed pair Text "Hello" and Number 89; any other reply is
             // treated as no internet even when the request succeeded.
-            if (retour.Text != "Hello" || retour.Number != 89)
+            if (retour.Text != Dummy.DEF_TEXT || retour.Number != Dummy.DEF_NUMBER)
             {
                 throw new Exception(page.Text("InternetRequired"));
             }
@@ -82,10 +82,10 @@ namespace Jalvezo.Ch.BookingEventLib
 
         internal async Task<List<AppCodebar10>> GetCodebar(BaseContentPage page, string version, string codeReprise, int id)
         {
-            var theTaks = GetCodebarIntern(page, version, codeReprise, id);
+            var theTask = GetCodebarIntern(page, version, codeReprise, id);
             try
             {
-                return await theTaks;
+                return await theTask;
             }
             catch (Exception ex)
             {
@@ -93,7 +93,7 @@ namespace Jalvezo.Ch.BookingEventLib
                 // swallowed silently; the caller then gets null just as for a real error.
                 if (!(ex is WarningException))
                 {
-                    await BookingEventTool.BasePage.ParseException(ex, theTaks.Exception, "GetCodebar", true);
+                    await BookingEventTool.BasePage.ParseException(ex, theTask.Exception, "GetCodebar", true);
                 }
             }
             return null;
@@ -108,21 +108,20 @@ namespace Jalvezo.Ch.BookingEventLib
         }
         private List<AppCodebar10> DeserializeCodebar(string response)
         {
-            List<AppCodebar10> retour = JsonConvert.DeserializeObject<List<AppCodebar10>>(response);
-            return retour;
+            return JsonConvert.DeserializeObject<List<AppCodebar10>>(response);
         }
 
         internal async Task<AppConfig> LoadConfig(BaseContentPage page, string version)
         {
             // The version argument is ignored; the one from BookingEventTool is always sent.
-            var theTaks = LoadConfigIntern(BookingEventTool.Version);
+            var theTask = LoadConfigIntern(BookingEventTool.Version);
             try
             {
-                return await theTaks;
+                return await theTask;
             }
             catch (Exception ex)
             {
-                await page.ParseException(ex, theTaks.Exception, "Load Config", true);
+                await page.ParseException(ex, theTask.Exception, "Load Config", true);
             }
             return null;
         }
@@ -136,7 +135,7 @@ namespace Jalvezo.Ch.BookingEventLib
             {
                 return null;
             }
-            if (retour.Version == "1.0")
+            if (retour.Version == AppConfig10.TrueVersion)
             {
                 // The response is parsed a second time so the version 1.0 fields of AppConfig10
                 // are kept; CustomScanPage casts Config to AppConfig10 and needs them.
@@ -252,12 +251,12 @@ namespace Jalvezo.Ch.BookingEventLib
                 }
                 if (extracted != null)
                 {
-                    if (extracted.RetCode == 10)
+                    if (extracted.RetCode == JErrorMessage.RC_WARNING)
                     {
                         // RetCode 10 is a warning that GetCodebar handles quietly.
                         throw new WarningException(extracted.Message);
                     }
-                    else if (extracted.RetCode == 100)
+                    else if (extracted.RetCode == JErrorMessage.RC_ERROR)
                     {
                         throw new Exception(extracted.Message);
                     }

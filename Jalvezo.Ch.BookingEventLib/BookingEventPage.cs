@@ -77,35 +77,27 @@ namespace Jalvezo.Ch.BookingEventLib
                 // are available.
                 this.SetConfigParam(null);
 
-                var theHeader = new StackLayout() { Spacing = 20 };
-                theHeader.VerticalOptions = LayoutOptions.Start;
-                this.HeaderLayout = theHeader;
+                this.HeaderLayout = new StackLayout() { Spacing = 20, VerticalOptions = LayoutOptions.Start };
                 Label theMessage;
                 this.BuildHeaderWelcome(out theMessage);
                 this.Message = theMessage;
 
-                var theContent = new StackLayout() { Spacing = 10 };
-                theContent.VerticalOptions = LayoutOptions.StartAndExpand;
-                this.ContentLayout = theContent;
+                this.ContentLayout = new StackLayout() { Spacing = 10, VerticalOptions = LayoutOptions.StartAndExpand };
 
-                var theFooter = new StackLayout() { Spacing = 10 };
-                theFooter.VerticalOptions = LayoutOptions.EndAndExpand;
-                this.FooterLayout = theFooter;
-                Label theVersion = new Label
+                this.FooterLayout = new StackLayout() { Spacing = 10, VerticalOptions = LayoutOptions.EndAndExpand };
+                this.FooterLayout.Children.Add(new Label
                 {
                     HorizontalTextAlignment = TextAlignment.Center,
                     VerticalTextAlignment = TextAlignment.End,
                     Text = string.Format("Version {0}.{1}", BookingEventTool.Compatibility.GetVersion(), BookingEventTool.VERSION_SUFFIX),
                     FontSize = BookingEventTool.FontSizeConvert(FONT_SIZE_VERSION)
-                };
-                this.FooterLayout.Children.Add(theVersion);
+                });
 
                 var theStandard = new StackLayout();
                 theStandard.Children.Add(this.HeaderLayout);
                 theStandard.Children.Add(this.ContentLayout);
                 theStandard.Children.Add(this.FooterLayout);
-                ScrollView theScroll = new ScrollView() { Content = theStandard };
-                base.Content = theScroll;
+                base.Content = new ScrollView() { Content = theStandard };
             }
             catch (Exception ex)
             {
@@ -124,7 +116,7 @@ namespace Jalvezo.Ch.BookingEventLib
                     {
                         // A failure while cleaning up old tickets must not stop the page from
                         // appearing.
-                        LocalCodebar.DeleteOlderThan(DateTime.Now.AddMonths(-6));
+                        LocalCodebar.DeleteOlderThan(DateTime.Now.AddMonths(-LocalCodebar.MAX_MONTH_PAST));
                     }
                     catch
                     {
@@ -210,7 +202,7 @@ namespace Jalvezo.Ch.BookingEventLib
                     AppConfig appConfig = await BookingEventTool.JsonManager.LoadConfig(this, BookingEventTool.Version);
                     // If the server config is missing, the current Config, for example the
                     // defaults, is kept.
-                    if ((appConfig != null))
+                    if (appConfig != null)
                     {
                         this.SetConfigParam(appConfig);
                         this.Config = appConfig;
@@ -233,7 +225,7 @@ namespace Jalvezo.Ch.BookingEventLib
         /// </summary>
         private AppConfig10 DefaultAppConfig()
         {
-            AppConfig10 theRetour = new AppConfig10()
+            return new AppConfig10()
             {
                 BgColor = BaseContentPage.DEFAULT_BG_COLOR,
                 Color = "#000000",
@@ -252,7 +244,6 @@ namespace Jalvezo.Ch.BookingEventLib
                 ScanDelayMilliseconds = 1000,
                 ScanAutoFocusMilliseconds = 3000
             };
-            return theRetour;
         }
         private async Task<bool> LoadLocalSettings(bool force)
         {

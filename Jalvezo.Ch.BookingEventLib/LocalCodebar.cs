@@ -210,7 +210,7 @@ namespace Jalvezo.Ch.BookingEventLib
 
 		private static int HeightCodebar()
 		{
-			// A sixteenth-eighteenth of screen height, never under 30 pixels. Example: 1920 pixels
+			// An eighteenth of the screen height, never under 30 pixels. Example: 1920 pixels
 			// gives 106.
 			return Math.Max(BookingEventTool.MyApp.HeightPixels / 18, MINIMAL_HEIGHT_BARCODE);
 		}
@@ -249,13 +249,11 @@ namespace Jalvezo.Ch.BookingEventLib
 
 		internal static bool ExistBefore(List<LocalCodebar> list, DateTime aDatetime)
 		{
-			var ret = LocalCodebar.Filter(list, DateTime.MinValue, aDatetime);
-			return ret.Count > 0;
+			return LocalCodebar.Filter(list, DateTime.MinValue, aDatetime).Count > 0;
 		}
 		internal static bool ExistAfter(List<LocalCodebar> list, DateTime aDatetime)
 		{
-			var ret = LocalCodebar.Filter(list, aDatetime, DateTime.MaxValue);
-			return ret.Count > 0;
+			return LocalCodebar.Filter(list, aDatetime, DateTime.MaxValue).Count > 0;
 		}
 
 		internal bool CreateTable()
@@ -280,8 +278,7 @@ namespace Jalvezo.Ch.BookingEventLib
 			List<LocalCodebar> all = new LocalCodebar().GetAll<LocalCodebar>();
 			for (int i = all.Count-1; i >=0; i--)
 			{
-				LocalCodebar codebar = all[i];
-				if (codebar.GrpId < 1)
+				if (all[i].GrpId < 1)
 					all.RemoveAt(i);
 			}
 			if (all.Count > 1)
