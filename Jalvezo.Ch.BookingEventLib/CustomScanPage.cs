@@ -12,7 +12,7 @@ namespace Jalvezo.Ch.BookingEventLib
 {
     public class CustomScanPage : BaseContentPage
     {
-        private ZXing.Net.Mobile.Forms.ZXingScannerView scanPage;
+        private ZXingScannerView scannerView;
         private bool isCancelling = false;
 
         public CustomScanPage(BaseContentPage parent) : base(parent)
@@ -33,7 +33,7 @@ namespace Jalvezo.Ch.BookingEventLib
                         }
             };
 
-            this.scanPage = new ZXingScannerView
+            this.scannerView = new ZXingScannerView
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
@@ -42,20 +42,20 @@ namespace Jalvezo.Ch.BookingEventLib
                 IsAnalyzing = true
             };
             // Results arrive off the UI thread, so they are handled on the main thread.
-            this.scanPage.OnScanResult += (result) => Device.BeginInvokeOnMainThread(async () =>
+            this.scannerView.OnScanResult += (result) => Device.BeginInvokeOnMainThread(async () =>
             {
                 if (result != null && !string.IsNullOrWhiteSpace(result.Text))
                 {
                     // Analysis pauses while a code is imported, so the same code is not handled
                     // twice; it resumes only if the import failed.
-                    this.scanPage.IsAnalyzing = false;
+                    this.scannerView.IsAnalyzing = false;
                     if (await this.OnGettingResult(result.Text))
                     {
                         await Navigation.PopModalAsync(false);
                     }
                     else
                     {
-                        this.scanPage.IsAnalyzing = true;
+                        this.scannerView.IsAnalyzing = true;
                     }
                 }
             });
@@ -64,25 +64,25 @@ namespace Jalvezo.Ch.BookingEventLib
             {
                 Device.StartTimer(new TimeSpan(0, 0, 0, 0, config.ScanAutoFocusMilliseconds), () =>
                 {
-                    if (this.scanPage.IsScanning)
+                    if (this.scannerView.IsScanning)
                     {
-                        this.scanPage.AutoFocus();
+                        this.scannerView.AutoFocus();
                     }
                     // The timer runs while the page is open; a closed page has lost its parent.
                     return this.Parent != null;
                 });
             }
 
-            var overlayPage = new ZXingDefaultOverlay
+            var overlay = new ZXingDefaultOverlay
             {
                 TopText = Text("HoldPhoneUpToBarcode"),
                 BottomText = Text("ScanningStartAuto"),
-                ShowFlashButton = scanPage.HasTorch
+                ShowFlashButton = scannerView.HasTorch
             };
 
-            overlayPage.FlashButtonClicked += (sender, e) =>
+            overlay.FlashButtonClicked += (sender, e) =>
             {
-                this.scanPage.IsTorchOn = !this.scanPage.IsTorchOn;
+                this.scannerView.IsTorchOn = !this.scannerView.IsTorchOn;
             };
 
             var btnCancel = base.CreateStandardButton(Text("Cancel"), true, true);
@@ -94,7 +94,7 @@ namespace Jalvezo.Ch.BookingEventLib
                     return;
                 }
                 this.isCancelling = true;
-                this.scanPage.IsScanning = false;
+                this.scannerView.IsScanning = false;
                 // Navigate away
                 await Navigation.PopModalAsync(false);
                 this.isCancelling = false;
@@ -105,8 +105,8 @@ namespace Jalvezo.Ch.BookingEventLib
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
-            grid.Children.Add(this.scanPage);
-            grid.Children.Add(overlayPage);
+            grid.Children.Add(this.scannerView);
+            grid.Children.Add(overlay);
             // Added last, the button sits on top of the scanner and the overlay in the same grid
             // cell.
             grid.Children.Add(btnCancel);
@@ -142,14 +142,14 @@ namespace Jalvezo.Ch.BookingEventLib
 
             // Analysis is restarted each time the page shows, in case a previous result left it
             // paused; scanning stops while the page is hidden.
-            this.scanPage.IsScanning = true;
-            this.scanPage.IsAnalyzing = true;
+            this.scannerView.IsScanning = true;
+            this.scannerView.IsAnalyzing = true;
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            this.scanPage.IsScanning = false;
+            this.scannerView.IsScanning = false;
         }
     }
 }

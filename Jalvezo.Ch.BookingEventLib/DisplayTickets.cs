@@ -80,11 +80,11 @@ namespace Jalvezo.Ch.BookingEventLib
 		{
 			var localCodebars = LocalCodebar.GetAll();
 
-			bool existEarlyer = LocalCodebar.ExistBefore(localCodebars, this.begin);
+			bool existEarlier = LocalCodebar.ExistBefore(localCodebars, this.begin);
 
 			// DateTime.MinValue marks that the past has already been opened, so the button is not
 			// offered twice.
-			if (this.begin != DateTime.MinValue && existEarlyer && existEarlyer)
+			if (this.begin != DateTime.MinValue && existEarlier)
 			{
 				this.buttonPrevious = this.CreateMenuButton(this.Text("PreviousTickets"));
 				this.buttonPrevious.Clicked += OnButtonGoInThePast;
@@ -123,7 +123,7 @@ namespace Jalvezo.Ch.BookingEventLib
 			else
 			{
 				this.Message.IsVisible = false;
-				this.BuildBarcods(localCodebarSelecteds);
+				this.BuildBarcodes(localCodebarSelecteds);
 			}
 
 			// DateTime.MaxValue marks that the future has already been opened; ExistAfter includes
@@ -164,7 +164,7 @@ namespace Jalvezo.Ch.BookingEventLib
 			}
 		}
 
-		private void BuildBarcods(List<LocalCodebar> items)
+		private void BuildBarcodes(List<LocalCodebar> items)
 		{
 			var config = (AppConfig10)BookingEventTool.BasePage.Config;
 
@@ -181,16 +181,16 @@ namespace Jalvezo.Ch.BookingEventLib
 				Margin = new Thickness(10, 0, 10, 10)
 			};
 
-			StackLayout layout1 = new StackLayout();
-			StackLayout layout2 = new StackLayout();
-			StackLayout layout3 = new StackLayout();
-			StackLayout layout4 = new StackLayout();
-			StackLayout layout5 = new StackLayout();
+			StackLayout layoutDateAndTime = new StackLayout();
+			StackLayout layoutHall = new StackLayout();
+			StackLayout layoutSpectacleText = new StackLayout();
+			StackLayout layoutBarcode = new StackLayout();
+			StackLayout layoutBlank = new StackLayout();
 
-			// layout5 keeps the default vertical orientation; it only holds a spacer label.
-			layout1.Orientation = layout2.Orientation = layout3.Orientation = layout4.Orientation = StackOrientation.Horizontal;
-			layout1.HorizontalOptions = layout2.HorizontalOptions = layout3.HorizontalOptions = LayoutOptions.Fill;
-			layout4.HorizontalOptions = LayoutOptions.Center;
+			// layoutBlank keeps the default vertical orientation; it only holds a spacer label.
+			layoutDateAndTime.Orientation = layoutHall.Orientation = layoutSpectacleText.Orientation = layoutBarcode.Orientation = StackOrientation.Horizontal;
+			layoutDateAndTime.HorizontalOptions = layoutHall.HorizontalOptions = layoutSpectacleText.HorizontalOptions = LayoutOptions.Fill;
+			layoutBarcode.HorizontalOptions = LayoutOptions.Center;
 
 			var labelDateAndTime = new Label {
 				Style = new Style(typeof(Label))
@@ -205,7 +205,7 @@ namespace Jalvezo.Ch.BookingEventLib
 			};
 			labelDateAndTime.TextColor = codebar.GetTextColor(config);
 			labelDateAndTime.Text = codebar.DateTimeAndPlaceGateAndID;
-			layout1.Children.Add(labelDateAndTime);
+			layoutDateAndTime.Children.Add(labelDateAndTime);
 
 			var labelHall = new Label
 			{
@@ -221,7 +221,7 @@ namespace Jalvezo.Ch.BookingEventLib
 			};
 			labelHall.TextColor = codebar.GetTextColor(config);
 			labelHall.Text = codebar.Hall;
-			layout2.Children.Add(labelHall);
+			layoutHall.Children.Add(labelHall);
 
 			var labelSpectacleText = new Label
 			{
@@ -237,12 +237,12 @@ namespace Jalvezo.Ch.BookingEventLib
 				}
 			};
 			labelSpectacleText.Text = codebar.SpectacleText;
-			layout3.Children.Add(labelSpectacleText);
+			layoutSpectacleText.Children.Add(labelSpectacleText);
 
 			Image image = new Image();
 			// The barcode is read from the PNG saved on the device, so the page needs no network.
 			image.Source = codebar.BarcodeSourceFile;
-			layout4.Children.Add(image);
+			layoutBarcode.Children.Add(image);
 
 			var labelBlank = new Label
 			{
@@ -255,13 +255,13 @@ namespace Jalvezo.Ch.BookingEventLib
 				},
 				Text = " "
 			};
-			layout5.Children.Add(labelBlank);
+			layoutBlank.Children.Add(labelBlank);
 
-			layoutTicket.Children.Add(layout1);
-			layoutTicket.Children.Add(layout2);
-			layoutTicket.Children.Add(layout3);
-			layoutTicket.Children.Add(layout4);
-			layoutTicket.Children.Add(layout5);
+			layoutTicket.Children.Add(layoutDateAndTime);
+			layoutTicket.Children.Add(layoutHall);
+			layoutTicket.Children.Add(layoutSpectacleText);
+			layoutTicket.Children.Add(layoutBarcode);
+			layoutTicket.Children.Add(layoutBlank);
 
 			return layoutTicket;
 		}
