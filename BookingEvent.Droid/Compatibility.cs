@@ -4,7 +4,6 @@ using Jalvezo.Ch.AppBase;
 using Jalvezo.Ch.BookingEventLib;
 using System.Collections.Generic;
 using System.IO;
-using Specials = System.Environment;
 
 namespace BookingEvent.Droid
 {
@@ -36,8 +35,7 @@ namespace BookingEvent.Droid
 
         public string Path()
         {
-            string path = Specials.GetFolderPath(Specials.SpecialFolder.Personal);
-            return path;
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
         }
 
         public string PathDB()

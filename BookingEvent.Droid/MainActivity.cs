@@ -84,7 +84,7 @@ namespace BookingEvent.Droid
             try
             {
                 var path = new Compatibility().Path();
-                var errorFilePath = System.IO.Path.Combine(path, "Fatal.log");
+                var errorFilePath = System.IO.Path.Combine(path, BookingEventTool.ERROR_FILENAME);
                 var errorMessage = String.Format("Time: {0}\r\nError: Unhandled Exception\r\n{1}", DateTime.Now, exception.ToString());
                 // WriteAllText overwrites, so Fatal.log holds only the most recent crash.
                 File.WriteAllText(errorFilePath, errorMessage);
