@@ -77,7 +77,7 @@ namespace Jalvezo.Ch.AppBase
         {
             // A table that was just created is empty, so the file is not read at all.
             if (CreateTableIfNotExist<T>())
-                return (T)null;
+                return null;
 
             lock (locker)
             {
