@@ -1303,7 +1303,7 @@ namespace Jalvezo.Ch.AppBase
 			// Written as "24:00" for the same round trip through TimeFromString.
 			if (time.IsMidnight)
 			{
-				return "24:00";
+				return Time.MIDNIGHT;
 			}
 			return FormatTimeShortIntern(time.DateTime);
 		}
